@@ -97,9 +97,8 @@ public class levelGenerate : MonoBehaviour
 				break;
 			}
 		}
-		// Random.Range with ints excludes the upper bound, so only 1 or 2 occurs and case 3 is
-		// never taken.
-		switch (Random.Range(1, 3)) {
+		// Random.Range with ints excludes the upper bound, so 4 lets each of 1, 2 and 3 occur.
+		switch (Random.Range(1, 4)) {
 				case 1:
 					keySpawn = "keySpawner1";
 					break;

@@ -12,9 +12,9 @@ public class moveBlock : MonoBehaviour
 		controller = gameObject.GetComponent<CharacterController>();
 	}
 
-	void OnTriggerEnter(Collider col) {
+	void OnTriggerStay(Collider col) {
 		if (col.gameObject.name.Contains("player") && isHacked) {
-			// OnTriggerEnter counts entries, not frames, so the block moves on every 30th contact.
+			// OnTriggerStay runs every frame of contact, so the block moves after 30 frames of it.
 			frameCounter++;
 			if (frameCounter == 30) {
 			float force = 1.25f;
