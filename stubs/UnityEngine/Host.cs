@@ -52,9 +52,11 @@ namespace UnityEngine
 				Send(behaviour, "Update", null);
 			}
 			foreach (var (owner, routine, time) in waiting.ToList()) {
-				if (time <= Time.time && owner.gameObject.inScene) {
+				if (time <= Time.time || !owner.gameObject.inScene) {
 					waiting.Remove((owner, routine, time));
-					Resume(owner, routine);
+					if (owner.gameObject.inScene) {
+						Resume(owner, routine);
+					}
 				}
 			}
 			foreach (GameObject obj in scene.ToList()) {
