@@ -14,11 +14,10 @@ public class ghostWallScript : MonoBehaviour
 	void Update()
 	{
         
-		// The wall opens once no object named "ghosts" remains; the sound is set just before this
-		// object is destroyed.
+		// The wall opens once no object named "ghosts" remains; the sound plays from an object of
+		// its own, as this one is destroyed.
 		if (universalFunctions.universalObjectSearch("ghosts") == null) {
-			audio.clip = open;
-			audio.Play();
+			AudioSource.PlayClipAtPoint(open, transform.position);
 			Destroy(gameObject);
 		}
 	}

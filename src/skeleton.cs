@@ -58,7 +58,7 @@ public class skeleton : MonoBehaviour
         else if(dunPos == 2) {
             waypoint[0] = loc + new Vector3(0, 5, 0);
             waypoint[1] = loc + new Vector3(-5, 5, 0);
-            waypoint[2] = loc + new Vector3(-5, -1, 0);
+            waypoint[2] = loc + new Vector3(-5, 0, 0);
             waypoint[3] = loc;
         }
         else if (dunPos == 3) {

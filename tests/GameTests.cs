@@ -204,6 +204,7 @@ public class GameTests : IDisposable
 		Assert.Equal(6, SwingUntilGone("ghosts2", "sound: ghostDamage"));
 		Assert.Null(Find("ghostWall"));
 		Assert.Contains("sound: wallOpen", said.ToString());
+		Assert.DoesNotContain("sound cut: wallOpen", said.ToString());
 	}
 
 	[Fact]

@@ -14,12 +14,31 @@ namespace UnityEngine
 	public class AudioSource : Component
 	{
 		public AudioClip clip;
+		internal float playingUntil;
 
+		/// <summary>
+		/// The clip is heard until its length has passed, or its object leaves the scene first.
+		/// </summary>
 		public void Play()
 		{
 			if (clip != null) {
 				Host.Say("sound: " + clip.name);
+				playingUntil = Time.time + clip.length;
 			}
+		}
+
+		/// <summary>
+		/// Plays the clip from an object of its own at that place, removed once the clip ends.
+		/// </summary>
+		public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
+		{
+			GameObject speaker = new GameObject("One shot audio");
+			speaker.transform.position = position;
+			Host.Add(speaker);
+			AudioSource source = speaker.AddComponent<AudioSource>();
+			source.clip = clip;
+			source.Play();
+			Destroy(speaker, clip.length);
 		}
 	}
 

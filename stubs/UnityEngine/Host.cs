@@ -104,6 +104,9 @@ namespace UnityEngine
 
 		static void Remove(GameObject obj)
 		{
+			foreach (AudioSource source in obj.components.OfType<AudioSource>().Where(source => source.playingUntil > Time.time)) {
+				Say("sound cut: " + source.clip.name);
+			}
 			obj.inScene = false;
 			scene.Remove(obj);
 			foreach (Transform child in obj.transform.children) {
