@@ -104,7 +104,7 @@ namespace UnityEngine
 
 		static void Remove(GameObject obj)
 		{
-			foreach (AudioSource source in obj.components.OfType<AudioSource>().Where(source => source.playingUntil > Time.time)) {
+			foreach (AudioSource source in obj.components.OfType<AudioSource>().Where(playing => playing.playingUntil > Time.time)) {
 				Say("sound cut: " + source.clip.name);
 			}
 			obj.inScene = false;
