@@ -141,9 +141,6 @@ public class playerControl : MonoBehaviour {
             }
 
             Ray ray = new Ray(gameObject.transform.position, dir);
-            Vector3 point;
-
-            point = gameObject.transform.position;
 
             // Sets the name on the prefab so the spawned copy contains "hackUI", which UIscript
             // matches on.
