@@ -229,7 +229,7 @@ public class playerControl : MonoBehaviour {
         // is re-armed in OnTriggerExit.
         if ((col.gameObject.name.Contains("skeleton") && canBeDamaged == true && !hacking) || (col.gameObject.name.Contains("ghosts") && canBeDamaged == true && !hacking)) {
             canBeDamaged = false;
-            float num = 3f;
+            float force = 3f;
             Vector3 newMove = new Vector3(0, 0, 0);
             // Knockback is opposite to facing, not away from the enemy. A hit from behind pushes
             // the hero toward the enemy.
@@ -248,7 +248,7 @@ public class playerControl : MonoBehaviour {
                     break;
             }
             // A one-off displacement of 3 units, not scaled by deltaTime.
-            controller.Move(newMove * num);
+            controller.Move(newMove * force);
 
             audio.clip = takeDamage;
             audio.Play();

@@ -100,11 +100,11 @@ public class skeleton : MonoBehaviour
     void OnTriggerEnter(Collider col) {
         if (col.gameObject.name.Contains("sword") && canBeDamaged == true && isHacked) {
             canBeDamaged = false;
-            float num = 1.25f;
+            float force = 1.25f;
             Vector3 newMove = new Vector3(0, 0, 0);
             // Pushed straight away from the hero by 1.25 times their separation.
             newMove = -1 * (player.transform.position - gameObject.transform.position);
-            controller.Move(newMove * num);
+            controller.Move(newMove * force);
 
             audio.clip = damage;
             audio.Play();
