@@ -101,9 +101,8 @@ public class skeleton : MonoBehaviour
         if (col.gameObject.name.Contains("sword") && canBeDamaged == true && isHacked) {
             canBeDamaged = false;
             float force = 1.25f;
-            Vector3 newMove = new Vector3(0, 0, 0);
             // Pushed straight away from the hero by 1.25 times their separation.
-            newMove = -1 * (player.transform.position - gameObject.transform.position);
+            Vector3 newMove = -1 * (player.transform.position - gameObject.transform.position);
             controller.Move(newMove * force);
 
             audio.clip = damage;
