@@ -71,10 +71,10 @@ public class playerControl : MonoBehaviour {
 
         // The sword destroys itself somewhere other than this class. Once no "sword" is found, the
         // idle weapon comes back and swinging is allowed again.
-        GameObject swrd = universalFunctions.universalObjectSearch("sword");
-        if (swrd == null) {
-            GameObject wepNull = universalFunctions.universalObjectSearch("wepIdle");
-            if (wepNull == null) {
+        GameObject swungSword = universalFunctions.universalObjectSearch("sword");
+        if (swungSword == null) {
+            GameObject idleWeapon = universalFunctions.universalObjectSearch("wepIdle");
+            if (idleWeapon == null) {
                 wepIdle.name = "wepIdle";
                 Instantiate(wepIdle, gameObject.transform.position, Quaternion.identity);
             }
@@ -110,8 +110,8 @@ public class playerControl : MonoBehaviour {
         // Attacking/Swing sword
         if (Input.GetKeyDown("z") && !swing) {
             sword.name = "sword";
-            GameObject wepNull = universalFunctions.universalObjectSearch("wepIdle");
-            Destroy(wepNull);
+            GameObject idleWeapon = universalFunctions.universalObjectSearch("wepIdle");
+            Destroy(idleWeapon);
             Instantiate(sword, gameObject.transform.position, Quaternion.identity);
 
             audio.clip = hitEnemy;
