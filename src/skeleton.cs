@@ -29,7 +29,7 @@ public class skeleton : MonoBehaviour
 
     public bool isHacked = false;
     public float sightRange = 10.0f;
-    float cSpeed = 0.05f;
+    float chaseSpeed = 0.05f;
     public float patrolSpeed = 6.0f;
 
     public bool loop = true;
@@ -85,7 +85,7 @@ public class skeleton : MonoBehaviour
 
         if(distance <= sightRange) {
             // Moves 5% of the gap each frame, tied to frame rate, so it slows as it closes in.
-            controller.Move((player.transform.position - gameObject.transform.position) * cSpeed);
+            controller.Move((player.transform.position - gameObject.transform.position) * chaseSpeed);
         }
         else if(distance > sightRange && currentWaypoint < 4) {
             patrol();
