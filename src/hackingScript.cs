@@ -8,7 +8,7 @@ public class hackingScript : MonoBehaviour
 
 	private GameObject viewCode, editCode;
 	private GameObject player;
-	private string tempText;
+	private string templateText;
 	public GameObject success, fail;
 
 	private int mode = 0;
@@ -30,8 +30,8 @@ public class hackingScript : MonoBehaviour
 		if (hackedObject.name.Contains("skeleton") && !hackedObject.GetComponent<skeleton>().isHacked) {
 			mode = 1;
 			editCode.GetComponent<InputField>().text = "public class sword {\nvoid arrayMaker(){\n\tstring[] newArray;\n\n\tskeleton.vulnChecker(newArray);\n}\n}";
-			// tempText keeps the starting template.
-			tempText = editCode.GetComponent<InputField>().text;
+			// templateText keeps the starting template.
+			templateText = editCode.GetComponent<InputField>().text;
 			editCode.GetComponent<InputField>().Select();
 			// Puts the caret at the start so the template is seen from its top.
 			editCode.GetComponent<InputField>().MoveTextStart(false);
@@ -44,7 +44,7 @@ public class hackingScript : MonoBehaviour
 			mode = 2;
 			editCode.GetComponent<InputField>().text = "public class sword {\nvoid averageNumberCalc(){\n\t//calculate the average of\n\t//all given numbers\n\t" +
 														"int avg = 0;\n\tghost.vulnChecker(avg);\n}\n}";
-			tempText = editCode.GetComponent<InputField>().text;
+			templateText = editCode.GetComponent<InputField>().text;
 			editCode.GetComponent<InputField>().Select();
 			editCode.GetComponent<InputField>().MoveTextStart(false);
 			// givenNums holds 5,7,3,4,1; the sum is 20 and integer division by 5 gives 4.
@@ -55,7 +55,7 @@ public class hackingScript : MonoBehaviour
 		if (hackedObject.name.Contains("moveableBlock") && !hackedObject.GetComponent<moveBlock>().isHacked) {
 			mode = 3;
 			editCode.GetComponent<InputField>().text = "public class block {\nPosition currentPos;\nObject block;\nfloat speed = 10f;\nvoid blockMover(){\n\t//move the block\n}\n}";
-			tempText = editCode.GetComponent<InputField>().text;
+			templateText = editCode.GetComponent<InputField>().text;
 			editCode.GetComponent<InputField>().Select();
 			editCode.GetComponent<InputField>().MoveTextStart(false);
 			viewCode.GetComponent<InputField>().text = "public class player {\nPosition currentPos;\nObject player;\nfloat speed = 10f;\nvoid playerMover(){\n\t//finds new position for playerm" +
