@@ -16,10 +16,10 @@ public class UIscript : MonoBehaviour {
             Vector3 topLeft = Camera.main.ViewportToWorldPoint(new Vector3(0.01f, 0.95f, 1.0f));
             gameObject.transform.position = topLeft;
             if (gameObject.name.Contains("hpBar")) {
-                // This works out to 2 × health. Example: health 60 gives temp 80 and a width of
-                // 120, against a background width of 200.
-                float temp = 200 - 2 * player.GetComponent<playerControl>().health;
-                gameObject.transform.localScale = new Vector3(200 - temp, gameObject.transform.localScale.y, gameObject.transform.localScale.z);
+                // This works out to 2 × health. Example: health 60 gives missingWidth 80 and a
+                // width of 120, against a background width of 200.
+                float missingWidth = 200 - 2 * player.GetComponent<playerControl>().health;
+                gameObject.transform.localScale = new Vector3(200 - missingWidth, gameObject.transform.localScale.y, gameObject.transform.localScale.z);
             }
             if (gameObject.name.Contains("hpBKG")) {
                 gameObject.transform.localScale = new Vector3(200, gameObject.transform.localScale.y, gameObject.transform.localScale.z);
